@@ -71,7 +71,7 @@ namespace OrfoSetup2
             bool bParseFailure = false;
             // This path has no trailing backslash, unlike the directory paths built in the other
             // methods.
-            string sPath = Application.ExecutablePath.Substring(0, (Application.ExecutablePath.LastIndexOf('\\')));
+            string sPath = Application.ExecutablePath.Substring(0, (Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)));
             imgListAppIcons = imgList;
             RegistryKey keyAppDir = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Renrilix\Orfo\" + OrfoSetupForm.ORFO_VER + @"\Products");
             OrfoSetupForm.trace("Orfo ver: " + OrfoSetupForm.ORFO_VER);
@@ -235,7 +235,7 @@ namespace OrfoSetup2
 
         public void UpdateReformFiles()
         {
-            string path = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf('\\') + 1);
+            string path = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             DirectoryInfo orfoDir = new DirectoryInfo(path);
             // This selects the dictionary set matching bGermanPostReform and copies it over the
             // active names. For example, spdenorm_new.lex overwrites spdenorm.lex, and existing
@@ -367,7 +367,7 @@ namespace OrfoSetup2
 
         public bool IsToolBarExist()
         {
-            string path = Application.ExecutablePath.Substring(0, (Application.ExecutablePath.LastIndexOf('\\') + 1));
+            string path = Application.ExecutablePath.Substring(0, (Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar) + 1));
             return (File.Exists(path + "orfoaddin.dll") || File.Exists(path + "orfoaddin2012.dll"));
         }
 
@@ -495,7 +495,7 @@ namespace OrfoSetup2
         public static bool IsGermanPostReform()
         {
             bool bGermanPostReform = true;
-            string path = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf('\\') + 1);
+            string path = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar) + 1);
             if (File.Exists(path + "spdenorm.lex") && File.Exists(path + "spdenorm_new.lex"))
             {
                 FileInfo oldLexicon = new FileInfo(path + "spdenorm.lex");
@@ -583,6 +583,19 @@ namespace OrfoSetup2
             // Icons are appended in discovery order, and the returned index is what the tree nodes
             // use as image index.
             return imgListAppIcons.Images.Count - 1;
+        }
+
+        public enum Actions : uint
+        {
+            actALWAYSSKIP = 0,
+            actMARKUNKNOWN = 1,
+            actREPLACE = 2,
+            actDEFAULT = 3
+        }
+
+        public enum AttachedStates : uint
+        {
+            asDETACHED = 0
         }
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace OrfoSetup2
 		{
 			string opsecKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\Orfo\" + OrfoSetupForm.ORFO_VER + @"\Proofing Tools\Spelling\";
 			// The engine path always points to insp32ml.dll in the executable's folder.
-			string insInst = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf('\\')) + @"\insp32ml.dll";
+			string insInst = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + @"\insp32ml.dll";
 			foreach (DictionaryPack langDic in dicRenrilix)
 			{
 				for (int i = 0; i < langDic.dicKeyNames.Length; i++)
@@ -191,7 +191,7 @@ namespace OrfoSetup2
 		public int AddDictionaries(string infFile, string infDir, FileInfo[] filesLex)
 		{
 			int cResult = 0;
-			string currentDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf('\\'));
+			string currentDir = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
 			foreach (FileInfo item in filesLex)
 			{
 				string dictLang = GetStringFromInf(infFile, item.Name, "DICT_LANG");

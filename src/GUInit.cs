@@ -62,7 +62,7 @@ namespace OrfoSetup2
 
 		public static string ExtractIniData()
 		{
-			string inputStr = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf('\\')) + @"\setup32.inf";
+			string inputStr = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + @"\setup32.inf";
 			// The file is read as code page 1251 so Cyrillic names decode correctly.
 			TextReader reader = new StreamReader(inputStr, Encoding.GetEncoding(1251));
 			string str2 = reader.ReadToEnd();
@@ -154,7 +154,7 @@ namespace OrfoSetup2
 			try
 			{
 				ProductType type;
-				inputStr = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf('\\')) + @"\version.txt";
+				inputStr = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + @"\version.txt";
 				TextReader reader = File.OpenText(inputStr);
 				string str2 = reader.ReadToEnd();
 				reader.Close();
@@ -199,6 +199,21 @@ namespace OrfoSetup2
 			Prof = 1279613024u,
 			Plus = 1474862681u,
 			Max = 2208415266u
+		}
+
+		public enum KeyInfoType : uint
+		{
+			kitPURPOSE = 0,
+			kitTRIAL = 1,
+			kitPERIOD = 2
+		}
+
+		public enum Languages
+		{
+			langRussian = 1049,
+			langUkrainian = 1058,
+			langEnglish = 1033,
+			langGerman = 1031
 		}
 	}
 }

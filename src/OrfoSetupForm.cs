@@ -633,7 +633,7 @@ namespace OrfoSetup2
 
         private void buttonUserDictionaries_Click(object sender, EventArgs e)
         {
-            string fpath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf('\\')) + "\\userlib.dll";
+            string fpath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + "\\userlib.dll";
             IntPtr NModuleHandle = DictionariesData.LoadLibrary(fpath);
 
             short lang = 0;
@@ -714,7 +714,7 @@ namespace OrfoSetup2
 
                     if (File.Exists(filename))
                     {
-                        string dirname = filename.Substring(0, filename.LastIndexOf("\\"));
+                        string dirname = filename.Substring(0, filename.LastIndexOf(Path.DirectorySeparatorChar));
                         DirectoryInfo di = new DirectoryInfo(dirname);
 
                         // The dictionaries imported are all the .lex files in the folder of the
@@ -751,7 +751,7 @@ namespace OrfoSetup2
             try
             {
                 Process.Start(Application.ExecutablePath.Substring(0, 
-                    Application.ExecutablePath.LastIndexOf('\\')) + "\\OrfoUpdate.exe");
+                    Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + "\\OrfoUpdate.exe");
             }
             catch (Exception ex)
             {
@@ -816,7 +816,7 @@ namespace OrfoSetup2
             if (e.KeyCode == Keys.F1)
             {
                 string strHlpFileName = Application.ExecutablePath.Substring(0,
-                    Application.ExecutablePath.LastIndexOf('\\')) + "\\Manual.chm";
+                    Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + "\\Manual.chm";
                 Process.Start(strHlpFileName);
             }
         }
