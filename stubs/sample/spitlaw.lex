@@ -1,0 +1,1 @@
+Italian legal dictionary (sample)

@@ -1,0 +1,1 @@
+Russian pharmacology dictionary (sample)

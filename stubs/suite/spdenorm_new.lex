@@ -1,0 +1,1 @@
+German dictionary, new spelling

@@ -1,0 +1,1 @@
+German dictionary, old spelling (before the reform)
