@@ -111,9 +111,10 @@ namespace OrfoSetup2
 			string[] dictionaries = Registry.LocalMachine.OpenSubKey(keyProofingTools + "\\" + languages[index]).GetSubKeyNames();
 			// Count only non-"Original" subkeys so the arrays fit exactly; this assumes "Original"
 			// and "OriginalNLS" are the only names containing "Original", since the loop below
-			// skips every such name.
-			int therushfulness = (Array.IndexOf(dictionaries, "Original") != -1) ? dictionaries.Length - 1 : dictionaries.Length;
-			therushfulness -= (Array.IndexOf(dictionaries, "OriginalNLS") != -1) ? 1 : 0;
+			// skips every such name. Key names are matched without regard to case, as the
+			// registry matches them (Mono's registry hands them back in lower case).
+			int therushfulness = Array.Exists(dictionaries, d => String.Equals(d, "Original", StringComparison.OrdinalIgnoreCase)) ? dictionaries.Length - 1 : dictionaries.Length;
+			therushfulness -= Array.Exists(dictionaries, d => String.Equals(d, "OriginalNLS", StringComparison.OrdinalIgnoreCase)) ? 1 : 0;
 			dicRenrilix[index].dicKeyNames = new string[therushfulness];
 			dicRenrilix[index].dicFriendlyNames = new string[therushfulness];
 			dicRenrilix[index].dicFiles = new string[therushfulness];
@@ -125,12 +126,12 @@ namespace OrfoSetup2
 				StringSplitOptions.RemoveEmptyEntries);
 			foreach (string dic in dictionaries)
 			{
-				if (dic.IndexOf("Original") == -1)		// chop off originals
+				if (dic.IndexOf("Original", StringComparison.OrdinalIgnoreCase) == -1)		// chop off originals
 				{
 					// "Normal" always goes to slot 0 and the others fill from the end downward.
 					// With 4 kept keys, the non-Normal ones land in 3, 2, 1, so "Normal" must be
 					// present or slot 0 stays null and two keys would collide.
-					int j = (dic == "Normal") ? 0 : --therushfulness;
+					int j = String.Equals(dic, "Normal", StringComparison.OrdinalIgnoreCase) ? 0 : --therushfulness;
 					dicRenrilix[index].dicKeyNames[j] = dic;
 					dicRenrilix[index].dicFriendlyNames[j] = Registry.GetValue(@"HKEY_LOCAL_MACHINE\" + keyProofingTools + "\\" + languages[index] + "\\" + dic, "Friendly Name", "").ToString();
 					dicRenrilix[index].dicFiles[j] = Registry.GetValue(@"HKEY_LOCAL_MACHINE\" + keyProofingTools + "\\" + languages[index] + "\\" + dic, "Dictionary", "").ToString();
