@@ -254,7 +254,7 @@ namespace OrfoSetup2
             {
                 // Orfo editor and orfstdsp keep hyphenation under "Hyphenate", and other products
                 // keep it under "Hyphenation". ExtractHyphenationData chooses the same name by the
-                // isOrfo flag.
+                // same test.
                 string keyPath = keyPathCurrent + ((app.appExeName.ToLower() == "orfoeditor" || app.appExeName.ToLower() == "orfstdsp") ? @"\Hyphenate" : @"\Hyphenation");
                 if (app.lidHyphenation != 0)
                 {
@@ -545,9 +545,9 @@ namespace OrfoSetup2
 
         public void ExtractHyphenationData(ref SingleApplication application)
         {
-            // isOrfo is set only for ORFOEDITOR in ProcessTool, so only that product is read from
-            // "Hyphenate".
-            string keyPath = @"SOFTWARE\Renrilix\Orfo\" + OrfoSetupForm.ORFO_VER + @"\Products\" + application.appExeName + @"\" + application.appVersion + (application.isOrfo ? @"\Hyphenate" : @"\Hyphenation");
+            // Orfo editor and orfstdsp are read from "Hyphenate", as SaveHyphenationOptions writes
+            // them.
+            string keyPath = @"SOFTWARE\Renrilix\Orfo\" + OrfoSetupForm.ORFO_VER + @"\Products\" + application.appExeName + @"\" + application.appVersion + ((application.appExeName.ToLower() == "orfoeditor" || application.appExeName.ToLower() == "orfstdsp") ? @"\Hyphenate" : @"\Hyphenation");
             RegistryKey key = Registry.LocalMachine.OpenSubKey(keyPath);
             if (key != null)
             {

@@ -211,6 +211,7 @@ namespace OrfoSetup2
 					cResult += 0x10000;
 					continue;
 				}
+				File.Copy(Path.Combine(infDir, item.Name), currentDir + "\\" + item.Name);
 
 				// IncrementLength grows all four parallel arrays together, so index j is valid in
 				// each of them. The new entry is always appended last and switched on.
