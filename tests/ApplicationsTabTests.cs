@@ -19,14 +19,6 @@ namespace OrfoSetup2.Tests
             return app.Nodes.Cast<TreeNode>().Select(node => node.ImageIndex).ToArray();
         }
 
-        static OrfoSetupForm Open()
-        {
-            OrfoSetupForm form = Harness.Open();
-            form.tabControl1.SelectedTab = form.tabPage2;
-            Application.DoEvents();
-            return form;
-        }
-
         static void Choose(OrfoSetupForm form, string app, string tool, string language)
         {
             TreeNode node = Harness.Node(form.treeApplications, app);
@@ -38,7 +30,7 @@ namespace OrfoSetup2.Tests
         [Fact]
         public void TreeListsProductsByNameWithTheirToolsAndStates()
         {
-            using (OrfoSetupForm form = Open())
+            using (OrfoSetupForm form = Harness.Open(f => f.tabPage2))
             {
                 // Outlook has no Spelling key and is left out; the spell checker host is added.
                 Assert.Equal(new[] { "Microsoft Office Word 2016", "ORFO Editor", "ORFO Speller", "Windows Spell Checker" }, Texts(form.treeApplications.Nodes));
@@ -54,7 +46,7 @@ namespace OrfoSetup2.Tests
         [Fact]
         public void SuiteEditorToolsAreLockedAttached()
         {
-            using (OrfoSetupForm form = Open())
+            using (OrfoSetupForm form = Harness.Open(f => f.tabPage2))
             {
                 Choose(form, "ORFO Editor", "spelling", "Russian");
                 TreeNode spelling = form.treeApplications.SelectedNode;
@@ -68,7 +60,7 @@ namespace OrfoSetup2.Tests
         public void SpellingOptionsOfTheChosenLanguageAreShownAndStored()
         {
             using (new RegistrySnapshot())
-            using (OrfoSetupForm form = Open())
+            using (OrfoSetupForm form = Harness.Open(f => f.tabPage2))
             {
                 Choose(form, "Microsoft Office Word 2016", "spelling", "German");
                 Assert.True(form.groupBoxGermanOnly.Visible);
@@ -99,7 +91,7 @@ namespace OrfoSetup2.Tests
         public void HyphenationOptionsAreShownAndStoredUnderTheProductsKey()
         {
             using (new RegistrySnapshot())
-            using (OrfoSetupForm form = Open())
+            using (OrfoSetupForm form = Harness.Open(f => f.tabPage2))
             {
                 Choose(form, "Microsoft Office Word 2016", "hyphenation", "Russian");
                 Assert.True(Harness.Get<GroupBox>(form, "groupBoxHyphOptions").Visible);
@@ -125,7 +117,7 @@ namespace OrfoSetup2.Tests
         public void ClickingAStateImageDetachesTheToolOnOk()
         {
             using (new RegistrySnapshot())
-            using (OrfoSetupForm form = Open())
+            using (OrfoSetupForm form = Harness.Open(f => f.tabPage2))
             {
                 TreeNode grammar = form.treeApplications.Nodes[0].Nodes["grammar"];
                 Harness.ClickStateImage(grammar);
@@ -141,7 +133,7 @@ namespace OrfoSetup2.Tests
             string dir = Harness.ProgramDir + "/";
             try
             {
-                using (OrfoSetupForm form = Open())
+                using (OrfoSetupForm form = Harness.Open(f => f.tabPage2))
                 {
                     Choose(form, "Microsoft Office Word 2016", "spelling", "German");
                     form.radioPreReform.Checked = true;

@@ -12,14 +12,6 @@ namespace OrfoSetup2.Tests
         const string Spelling = Harness.Orfo + @"Proofing Tools\Spelling\";
         static readonly string Log = Path.Combine(Environment.CurrentDirectory, "message.log");
 
-        static OrfoSetupForm Open()
-        {
-            OrfoSetupForm form = Harness.Open();
-            form.tabControl1.SelectedTab = form.tabPage4;
-            Application.DoEvents();
-            return form;
-        }
-
         static TreeNode Language(OrfoSetupForm form, string name)
         {
             return Harness.Node(form.treeViewDictionaries, name);
@@ -65,7 +57,7 @@ namespace OrfoSetup2.Tests
         [Fact]
         public void LanguagesAndDictionariesAreListedWithTheirStates()
         {
-            using (OrfoSetupForm form = Open())
+            using (OrfoSetupForm form = Harness.Open(f => f.tabPage4))
             {
                 Assert.Equal(new[] { "English (US)", "German", "Russian", "Ukrainian" }, form.treeViewDictionaries.Nodes.Cast<TreeNode>().Select(node => node.Text).OrderBy(text => text));
                 // The main dictionary is locked; the business name is converted for display.
@@ -80,7 +72,7 @@ namespace OrfoSetup2.Tests
         public void SwitchingADictionaryChangesEveryProductOnOk()
         {
             using (new RegistrySnapshot())
-            using (OrfoSetupForm form = Open())
+            using (OrfoSetupForm form = Harness.Open(f => f.tabPage4))
             {
                 TreeNode business = Language(form, "Russian").Nodes["business"];
                 Harness.ClickStateImage(business);
@@ -99,7 +91,7 @@ namespace OrfoSetup2.Tests
             try
             {
                 using (new RegistrySnapshot())
-                using (OrfoSetupForm form = Open())
+                using (OrfoSetupForm form = Harness.Open(f => f.tabPage4))
                 {
                     Assert.Equal(new[] { "Open | " }, Import(form, Path.GetFullPath(Path.Combine(sample, "dictionaries.inf"))));
                     Assert.Contains("Pharmacology dictionary 0", Shown(Language(form, "Russian")));
@@ -125,7 +117,7 @@ namespace OrfoSetup2.Tests
             string dir = Folder("new.inf", "[nolang.lex]\r\nDICT_REGNAME=nolang\r\n[spdenorm.lex]\r\nDICT_LANG=1031\r\nDICT_REGNAME=again\r\n",
                 "nolang.lex", "no language", "spdenorm.lex", "another German dictionary");
             string empty = Folder("empty.inf", "");
-            using (OrfoSetupForm form = Open())
+            using (OrfoSetupForm form = Harness.Open(f => f.tabPage4))
             {
                 Import(form, Path.Combine(dir, "new.inf"));
                 Assert.Contains("Successfully imported: 0 dictionary(s).\nFailed to import: 2 dictionary(s).", File.ReadAllText(Log));
@@ -138,7 +130,7 @@ namespace OrfoSetup2.Tests
         [Fact]
         public void UserDictionariesOpenTheEditorForTheSelectedLanguage()
         {
-            using (OrfoSetupForm form = Open())
+            using (OrfoSetupForm form = Harness.Open(f => f.tabPage4))
             {
                 form.treeViewDictionaries.SelectedNode = Language(form, "Russian").Nodes["medical"];
                 Button userDictionaries = Harness.Get<Button>(form, "buttonUserDictionaries");

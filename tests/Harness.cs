@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -23,10 +24,13 @@ namespace OrfoSetup2.Tests
         public const string Orfo = @"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\Orfo\16.0\";
         public const string User = @"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\User\Orfo";
 
-        public static OrfoSetupForm Open()
+        /// <summary>Opens the window, on the tab that tab picks if one is given.</summary>
+        public static OrfoSetupForm Open(Func<OrfoSetupForm, TabPage> tab = null)
         {
             OrfoSetupForm form = new OrfoSetupForm();
             form.Show();
+            if (tab != null)
+                form.tabControl1.SelectedTab = tab(form);
             Application.DoEvents();
             return form;
         }
@@ -73,7 +77,7 @@ namespace OrfoSetup2.Tests
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += delegate
             {
-                foreach (Form dialog in new List<Form>(Application.OpenForms.Cast()))
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().ToList())
                     if (dialog.Modal && dialog.Visible)
                     {
                         captions.Add(Describe(dialog));
@@ -98,12 +102,6 @@ namespace OrfoSetup2.Tests
             // Mono's MessageBoxForm keeps the text in a field of its own.
             FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
             return dialog.Text + " | " + (text == null ? "" : text.GetValue(dialog));
-        }
-
-        static IEnumerable<Form> Cast(this FormCollection forms)
-        {
-            foreach (Form form in forms)
-                yield return form;
         }
 
         [DllImport("libc")]
@@ -144,14 +142,14 @@ namespace OrfoSetup2.Tests
         /// Starts this test program in a child process on a copy of the program folder, as the
         /// start-up kills its own process when it fails; returns what the child printed.
         /// </summary>
-        public static string Child(string mode, Action<string, string> prepare)
+        public static string Child(Action<string, string> prepare)
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             string registry = Path.Combine(dir, "registry");
             Copy(ProgramDir, dir);
             Copy(Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH"), registry);
             prepare(dir, registry);
-            ProcessStartInfo start = new ProcessStartInfo("mono", Path.Combine(dir, "OrfoSetup2.Tests.exe") + " " + mode)
+            ProcessStartInfo start = new ProcessStartInfo("mono", Path.Combine(dir, "OrfoSetup2.Tests.exe"))
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -177,7 +175,7 @@ namespace OrfoSetup2.Tests
         }
 
         /// <summary>The child's side of Child: opens the form and prints what it shows.</summary>
-        static void Main(string[] args)
+        static void Main()
         {
             WithDialogs(delegate
             {

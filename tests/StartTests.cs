@@ -18,7 +18,7 @@ namespace OrfoSetup2.Tests
         [Fact]
         public void RussianInterfaceLanguageGivesRussianToolNames()
         {
-            string output = Harness.Child("russian", (dir, registry) =>
+            string output = Harness.Child((dir, registry) =>
                 File.WriteAllText(Path.Combine(dir, "setup32.inf"), "[SETUP]\r\n[APP_NAME]\r\nNAME=ORFO 2016\r\n[INTERFACE LANGUAGE]\r\n1049=Russian\r\n"));
             Assert.Contains("tool: Орфография", output);
             Assert.Contains("tool: Расстановка переносов", output);
@@ -27,7 +27,7 @@ namespace OrfoSetup2.Tests
         [Fact]
         public void StartWithoutProductsShowsItsMessageAndEnds()
         {
-            string output = Harness.Child("broken", (dir, registry) =>
+            string output = Harness.Child((dir, registry) =>
                 Directory.Delete(Path.Combine(registry, "LocalMachine/software/renrilix/orfo/16.0/products"), true));
             Assert.Contains("dialog: Orfo Setup | Program initialization error!", output);
             Assert.DoesNotContain("opened", output);
