@@ -276,8 +276,7 @@ namespace OrfoSetup2
         {
             comboBoxLanguages.Items.Clear();
             // Languages are added in langCodes order, and a duplicate entry in the app's list is
-            // added only once. The handlers read langCodes[SelectedIndex] back as the language
-            // code.
+            // added only once. SelectedLangIndex finds the chosen entry's code by its name.
             for (short i = 0; i < ApplicationsData.langCodes.Length; i++)
                 for (short j = 0; j < app.Spelling.Length; j++)
                 {
@@ -288,9 +287,29 @@ namespace OrfoSetup2
                     }
                 }
 
-            // When lidSpelling is 0, the first entry is selected. Otherwise its position in
-            // langCodes is used, and -1 (code not found) clears the selection.
-            comboBoxLanguages.SelectedIndex = (app.lidSpelling == 0 ? 0 : Array.IndexOf(ApplicationsData.langCodes, app.lidSpelling));
+            // When lidSpelling is 0, the first entry is selected. Otherwise the entry for that
+            // code is, and -1 (code not in the box) clears the selection.
+            comboBoxLanguages.SelectedIndex = (app.lidSpelling == 0 ? 0 : LangEntryIndex(app.lidSpelling));
+        }
+
+        /// <summary>
+        /// The box's entry for a language code, found by the name it was added under; -1 if absent.
+        /// </summary>
+        private int LangEntryIndex(short lid)
+        {
+            int i = Array.IndexOf(ApplicationsData.langCodes, lid);
+            return (i < 0 ? -1 : comboBoxLanguages.Items.IndexOf(ApplicationsData.langsNames[i, GUInit.wLanguageIndex]));
+        }
+
+        /// <summary>
+        /// The chosen entry's position in langCodes, found by its name; -1 if nothing is chosen.
+        /// </summary>
+        private int SelectedLangIndex()
+        {
+            for (int i = 0; i < ApplicationsData.langCodes.Length; i++)
+                if (ApplicationsData.langsNames[i, GUInit.wLanguageIndex] == (string)comboBoxLanguages.SelectedItem)
+                    return i;
+            return -1;
         }
 
         public void FillLangsListGrammarPage(SingleApplication app)
@@ -336,7 +355,7 @@ namespace OrfoSetup2
                     }
                 }
 
-            comboBoxLanguages.SelectedIndex = (app.lidHyphenation == 0 ? 0 : Array.IndexOf(ApplicationsData.langCodes, app.lidHyphenation));
+            comboBoxLanguages.SelectedIndex = (app.lidHyphenation == 0 ? 0 : LangEntryIndex(app.lidHyphenation));
         }
 
         private void comboBoxLanguages_SelectedIndexChanged(object sender, EventArgs e)
@@ -359,7 +378,7 @@ namespace OrfoSetup2
                         break;
                 }
                 
-                appPage.ApplicationLanguageChanged(treeApplications.SelectedNode.Parent.Name, treeApplications.SelectedNode.Name, comboBoxLanguages.SelectedIndex);
+                appPage.ApplicationLanguageChanged(treeApplications.SelectedNode.Parent.Name, treeApplications.SelectedNode.Name, SelectedLangIndex());
                 SetApplicationsAttachedState();
             }
             catch (Exception ex)
@@ -373,7 +392,7 @@ namespace OrfoSetup2
             SingleApplication app = appPage.GetApplication(treeApplications.SelectedNode.Parent.Name);
 
             // The tool icons under the same application are refreshed for the chosen language.
-            short uLang = ApplicationsData.langCodes[comboBoxLanguages.SelectedIndex];
+            short uLang = ApplicationsData.langCodes[SelectedLangIndex()];
 
             foreach (TreeNode node in treeApplications.SelectedNode.Parent.Nodes)
             {
@@ -406,7 +425,7 @@ namespace OrfoSetup2
             else
                 labelLangExplanation.Text = langExplanations[3, GUInit.wLanguageIndex];
 
-            short uLang = ApplicationsData.langCodes[comboBoxLanguages.SelectedIndex];
+            short uLang = ApplicationsData.langCodes[SelectedLangIndex()];
             HyphenationOption curHypOpt = app.GetHyphenationOptionForLanguage(uLang);
 
             radioHyphMSModule.Enabled = appPage.bMSOfficeInstalled;
@@ -436,7 +455,7 @@ namespace OrfoSetup2
             groupBoxHyphOptions.Visible = false;
             SingleApplication app = appPage.GetApplication(treeApplications.SelectedNode.Parent.Name);
 
-            short uLang = ApplicationsData.langCodes[comboBoxLanguages.SelectedIndex];
+            short uLang = ApplicationsData.langCodes[SelectedLangIndex()];
 
             SpellingOption curSpOpt = app.GetSpellingOptionForLanguage(uLang);
 
@@ -555,23 +574,23 @@ namespace OrfoSetup2
                 {
                     if (e.Node.Name == "spelling")
                     {
-                        appPage.ApplicationSpellingAttachmentChanged(e.Node.Parent.Name, comboBoxLanguages.SelectedIndex, e.Node.ImageIndex == 0);
+                        appPage.ApplicationSpellingAttachmentChanged(e.Node.Parent.Name, SelectedLangIndex(), e.Node.ImageIndex == 0);
                         // The options stay editable only while the node is now checked (image 0).
                         groupSpellingApps.Enabled = e.Node.ImageIndex < 2;
                     }
                     if (e.Node.Name == "hyphenation")
                     {
-                        appPage.ApplicationHyphenationAttachmentChanged(e.Node.Parent.Name, comboBoxLanguages.SelectedIndex, e.Node.ImageIndex == 0);
+                        appPage.ApplicationHyphenationAttachmentChanged(e.Node.Parent.Name, SelectedLangIndex(), e.Node.ImageIndex == 0);
                         groupBoxHyphOptions.Enabled = e.Node.ImageIndex < 2;
                     }
                     if (e.Node.Name == "grammar")
                     {
-                        appPage.ApplicationGrammarSettingsChanged(e.Node.Parent.Name, comboBoxLanguages.SelectedIndex,
+                        appPage.ApplicationGrammarSettingsChanged(e.Node.Parent.Name, SelectedLangIndex(),
                             e.Node.ImageIndex == 0);
                     }
                     if (e.Node.Name == "thesaurus")
                     {
-                        appPage.ApplicationThesaurusSettingsChanged(e.Node.Parent.Name, comboBoxLanguages.SelectedIndex,
+                        appPage.ApplicationThesaurusSettingsChanged(e.Node.Parent.Name, SelectedLangIndex(),
                             e.Node.ImageIndex == 0);
                     }
                 }
@@ -599,7 +618,7 @@ namespace OrfoSetup2
                     + Convert.ToUInt32(radioOrfoEnModule.Checked) * 3;
                 uint uOrigLid = (uint)(comboBoxOrigLid.SelectedIndex == 0 ? 0x0409 : (comboBoxOrigLid.SelectedIndex == 1 ? 0x0809 : 0x0c09));
 
-                appPage.ApplicationSpellingSettingsChanged(node.Parent.Name, comboBoxLanguages.SelectedIndex, 
+                appPage.ApplicationSpellingSettingsChanged(node.Parent.Name, SelectedLangIndex(), 
                     uOrigLid, checkBoxLearning.Checked, uAction,
                     checkBoxYo.Checked);
             }
@@ -619,7 +638,7 @@ namespace OrfoSetup2
                 uint uAction = Convert.ToUInt32(radioHyphMSModule.Checked);
                 uint uOrigLid = (uint)(comboBoxHyphOrigLID.SelectedIndex == 0 ? 0x0409 : (comboBoxHyphOrigLID.SelectedIndex == 1 ? 0x0809 : 0x0c09));
 
-                appPage.ApplicationHyphenationSettingsChanged(node.Parent.Name, comboBoxLanguages.SelectedIndex,
+                appPage.ApplicationHyphenationSettingsChanged(node.Parent.Name, SelectedLangIndex(),
                     uOrigLid, uAction, (uint)comboBoxHyphQuality.SelectedIndex + 1);
             }
         }
