@@ -88,6 +88,24 @@ namespace OrfoSetup2.Tests
         }
 
         [Fact]
+        public void ALanguageChosenOutOfLangCodesOrderIsTheOneEdited()
+        {
+            using (new RegistrySnapshot())
+            using (OrfoSetupForm form = Harness.Open(f => f.tabPage2))
+            {
+                // The speller has Russian and English (US): English is the box's second entry,
+                // and Ukrainian the second of langCodes.
+                Choose(form, "ORFO Speller", "spelling", "English (US)");
+                Assert.False(form.radioMarkUnknown.Enabled || form.radioAlwaysSkip.Enabled);
+                form.checkBoxLearning.Checked = true;
+                form.button1.PerformClick();
+                string speller = Harness.Orfo + @"Products\orfstdsp\16.0\Spelling\";
+                Assert.Equal(1, Registry.GetValue(speller + "1033", "Learning", null));
+                Assert.Equal(0, Registry.GetValue(speller + "1049", "Learning", null));
+            }
+        }
+
+        [Fact]
         public void HyphenationOptionsAreShownAndStoredUnderTheProductsKey()
         {
             using (new RegistrySnapshot())
