@@ -248,14 +248,20 @@ namespace OrfoSetup2
             }
         }
 
+        /// <summary>
+        /// Orfo editor and orfstdsp keep hyphenation under "Hyphenate", and other products keep it
+        /// under "Hyphenation". Reading and saving both take the name from here.
+        /// </summary>
+        static string HyphenationKeyName(string appExeName)
+        {
+            return (appExeName.ToLower() == "orfoeditor" || appExeName.ToLower() == "orfstdsp") ? @"\Hyphenate" : @"\Hyphenation";
+        }
+
         void SaveHyphenationOptions(SingleApplication app, string keyPathCurrent)
         {
             if (app.Hyphenator != null)
             {
-                // Orfo editor and orfstdsp keep hyphenation under "Hyphenate", and other products
-                // keep it under "Hyphenation". ExtractHyphenationData chooses the same name by the
-                // same test.
-                string keyPath = keyPathCurrent + ((app.appExeName.ToLower() == "orfoeditor" || app.appExeName.ToLower() == "orfstdsp") ? @"\Hyphenate" : @"\Hyphenation");
+                string keyPath = keyPathCurrent + HyphenationKeyName(app.appExeName);
                 if (app.lidHyphenation != 0)
                 {
                     Registry.SetValue(keyPath, "LID", app.lidHyphenation, RegistryValueKind.DWord);
@@ -545,9 +551,7 @@ namespace OrfoSetup2
 
         public void ExtractHyphenationData(ref SingleApplication application)
         {
-            // Orfo editor and orfstdsp are read from "Hyphenate", as SaveHyphenationOptions writes
-            // them.
-            string keyPath = @"SOFTWARE\Renrilix\Orfo\" + OrfoSetupForm.ORFO_VER + @"\Products\" + application.appExeName + @"\" + application.appVersion + ((application.appExeName.ToLower() == "orfoeditor" || application.appExeName.ToLower() == "orfstdsp") ? @"\Hyphenate" : @"\Hyphenation");
+            string keyPath = @"SOFTWARE\Renrilix\Orfo\" + OrfoSetupForm.ORFO_VER + @"\Products\" + application.appExeName + @"\" + application.appVersion + HyphenationKeyName(application.appExeName);
             RegistryKey key = Registry.LocalMachine.OpenSubKey(keyPath);
             if (key != null)
             {
