@@ -70,15 +70,15 @@ namespace OrfoSetup2
 			string language = "1033";
 			reader.Close();
 			int nameIndex = str2.IndexOf("[APP_NAME]");
-			if (nameIndex > 0)
+			if (nameIndex >= 0)
 			{
 				// Skipping 5 characters passes over "NAME="; the value runs to the end of that
 				// line.
 				str3 = str2.Substring(str2.IndexOf("NAME=", nameIndex) + 5);
-				str3 = str3.Substring(0, str3.IndexOf("\n")).Trim();
+				str3 = str3.Split('\n')[0].Trim();
 			}
 			int languageIndex = str2.IndexOf("[INTERFACE LANGUAGE]");
-			if (languageIndex > 0)
+			if (languageIndex >= 0)
 			{
 				// Skipping 20 characters passes over "[INTERFACE LANGUAGE]"; the code is the text
 				// before the next '='.

@@ -13,6 +13,10 @@ namespace OrfoSetup2.Tests
                 Assert.Equal("ORFO Ultimate 2016 Setup", form.Text);
                 Assert.Equal("ORFO Ultimate 2016", form.labelOrfoName.Text);
             }
+            // The name on the last line with no line break after it.
+            string output = Harness.Child((dir, registry) =>
+                File.WriteAllText(Path.Combine(dir, "setup32.inf"), "[SETUP]\r\n[APP_NAME]\r\nNAME=ORFO Home 2016"));
+            Assert.Contains("opened: ORFO Home 2016 Setup", output);
         }
 
         [Fact]
