@@ -78,6 +78,7 @@ namespace OrfoSetup2
             if (keyAppDir == null)
             {
                 OrfoSetupForm.trace("keyProducts is null");
+                throw new Exception("INI parsing error!");
             }
             string[] sFolders = keyAppDir.GetSubKeyNames();
             OrfoSetupForm.trace("Key products:" + sFolders);

@@ -140,7 +140,7 @@ namespace OrfoSetup2.Tests
 
         /// <summary>
         /// Starts this test program in a child process on a copy of the program folder, as the
-        /// start-up kills its own process when it fails; returns what the child printed.
+        /// start-up kills its own process when it fails; returns what the child printed and logged.
         /// </summary>
         public static string Child(Action<string, string> prepare)
         {
@@ -160,6 +160,8 @@ namespace OrfoSetup2.Tests
             {
                 string output = child.StandardOutput.ReadToEnd();
                 child.WaitForExit();
+                if (File.Exists(Path.Combine(dir, "message.log")))
+                    output += File.ReadAllText(Path.Combine(dir, "message.log"));
                 Directory.Delete(dir, true);
                 return output + "exit " + child.ExitCode;
             }

@@ -34,6 +34,7 @@ namespace OrfoSetup2.Tests
             string output = Harness.Child((dir, registry) =>
                 Directory.Delete(Path.Combine(registry, "LocalMachine/software/renrilix/orfo/16.0/products"), true));
             Assert.Contains("dialog: Orfo Setup | Program initialization error!", output);
+            Assert.Contains("INI parsing error!", output);
             Assert.DoesNotContain("opened", output);
             Assert.DoesNotContain("exit 0", output);
         }
