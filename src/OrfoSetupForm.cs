@@ -113,10 +113,10 @@ namespace OrfoSetup2
         {
             try
             {
-                // ORFO_VER keeps its default "16.0" if the read fails. For example, major 16 and
-                // minor 2 give "16.2".
+                // ORFO_VER keeps its default "16.0" if the read fails, and a missing major counts
+                // as 16. For example, major 16 and minor 2 give "16.2".
                 uint majVer = Convert.ToUInt32(Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\Orfo",
-                    "VersionMajor", OrfoSetupForm.WM_QUERYENDSESSION));
+                    "VersionMajor", 16));
                 uint minVer = Convert.ToUInt32(Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\Orfo",
                     "VersionMinor", 0));
                 ORFO_VER = majVer.ToString() + "." + minVer.ToString();
