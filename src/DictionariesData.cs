@@ -229,9 +229,12 @@ namespace OrfoSetup2
 		private string GetStringFromInf(string infFile, string sectionName, string valueName)
 		{
 			char[] res = new char[255];
+			// The buffer is pinned so that a collection during the call cannot move it.
+			GCHandle pin = GCHandle.Alloc(res, GCHandleType.Pinned);
 			uint n = GetPrivateProfileString(sectionName, valueName, "",
 				Marshal.UnsafeAddrOfPinnedArrayElement(res, 0 /* element index, which is 0 here */),
 				255, infFile);
+			pin.Free();
 			// n is the number of characters copied, not counting the terminator, so trimming to n
 			// drops the unused buffer tail. Values are limited to 254 characters.
 			Array.Resize<char>(ref res, (int)n);
