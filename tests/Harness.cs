@@ -160,8 +160,9 @@ namespace OrfoSetup2.Tests
             {
                 string output = child.StandardOutput.ReadToEnd();
                 child.WaitForExit();
-                if (File.Exists(Path.Combine(dir, "message.log")))
-                    output += File.ReadAllText(Path.Combine(dir, "message.log"));
+                string log = Path.Combine(dir, "message.log");
+                if (File.Exists(log))
+                    output += File.ReadAllText(log);
                 Directory.Delete(dir, true);
                 return output + "exit " + child.ExitCode;
             }
