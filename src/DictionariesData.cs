@@ -88,18 +88,18 @@ namespace OrfoSetup2
 
 		public void SaveDataToRegistry()
 		{
-			string opsecKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\Orfo\" + OrfoSetupForm.ORFO_VER + @"\Proofing Tools\Spelling\";
+			string spellingKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\Orfo\" + OrfoSetupForm.ORFO_VER + @"\Proofing Tools\Spelling\";
 			// The engine path always points to insp32ml.dll in the executable's folder.
-			string insInst = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + @"\insp32ml.dll";
+			string enginePath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + @"\insp32ml.dll";
 			foreach (DictionaryPack langDic in dicRenrilix)
 			{
 				for (int i = 0; i < langDic.dicKeyNames.Length; i++)
 				{
 					// Registry.SetValue creates the key if it is missing.
-					string valName = opsecKey + langDic.wLanguage + "\\" + langDic.dicKeyNames[i];
-					Registry.SetValue(valName, "Dictionary", langDic.dicFiles[i]);
-					Registry.SetValue(valName, "Engine", insInst);
-					Registry.SetValue(valName, "Friendly Name", langDic.dicFriendlyNames[i]);
+					string dicKey = spellingKey + langDic.wLanguage + "\\" + langDic.dicKeyNames[i];
+					Registry.SetValue(dicKey, "Dictionary", langDic.dicFiles[i]);
+					Registry.SetValue(dicKey, "Engine", enginePath);
+					Registry.SetValue(dicKey, "Friendly Name", langDic.dicFriendlyNames[i]);
 				}
 			}
 		}
@@ -113,12 +113,12 @@ namespace OrfoSetup2
 			// and "OriginalNLS" are the only names containing "Original", since the loop below
 			// skips every such name. Key names are matched without regard to case, as the
 			// registry matches them (Mono's registry hands them back in lower case).
-			int therushfulness = Array.Exists(dictionaries, d => String.Equals(d, "Original", StringComparison.OrdinalIgnoreCase)) ? dictionaries.Length - 1 : dictionaries.Length;
-			therushfulness -= Array.Exists(dictionaries, d => String.Equals(d, "OriginalNLS", StringComparison.OrdinalIgnoreCase)) ? 1 : 0;
-			dicRenrilix[index].dicKeyNames = new string[therushfulness];
-			dicRenrilix[index].dicFriendlyNames = new string[therushfulness];
-			dicRenrilix[index].dicFiles = new string[therushfulness];
-			dicRenrilix[index].dicActive = new bool[therushfulness];
+			int keptCount = Array.Exists(dictionaries, d => String.Equals(d, "Original", StringComparison.OrdinalIgnoreCase)) ? dictionaries.Length - 1 : dictionaries.Length;
+			keptCount -= Array.Exists(dictionaries, d => String.Equals(d, "OriginalNLS", StringComparison.OrdinalIgnoreCase)) ? 1 : 0;
+			dicRenrilix[index].dicKeyNames = new string[keptCount];
+			dicRenrilix[index].dicFriendlyNames = new string[keptCount];
+			dicRenrilix[index].dicFiles = new string[keptCount];
+			dicRenrilix[index].dicActive = new bool[keptCount];
 			// Active supplementary dictionaries are read from the first application only.
 			// Splitting on both ',' and ' ' with empty entries removed turns "A, B" into
 			// {"A","B"}; key names containing spaces would be split apart.
@@ -131,7 +131,7 @@ namespace OrfoSetup2
 					// "Normal" always goes to slot 0 and the others fill from the end downward.
 					// With 4 kept keys, the non-Normal ones land in 3, 2, 1, so "Normal" must be
 					// present or slot 0 stays null and two keys would collide.
-					int j = String.Equals(dic, "Normal", StringComparison.OrdinalIgnoreCase) ? 0 : --therushfulness;
+					int j = String.Equals(dic, "Normal", StringComparison.OrdinalIgnoreCase) ? 0 : --keptCount;
 					dicRenrilix[index].dicKeyNames[j] = dic;
 					dicRenrilix[index].dicFriendlyNames[j] = Registry.GetValue(@"HKEY_LOCAL_MACHINE\" + keyProofingTools + "\\" + languages[index] + "\\" + dic, "Friendly Name", "").ToString();
 					dicRenrilix[index].dicFiles[j] = Registry.GetValue(@"HKEY_LOCAL_MACHINE\" + keyProofingTools + "\\" + languages[index] + "\\" + dic, "Dictionary", "").ToString();
@@ -232,7 +232,7 @@ namespace OrfoSetup2
 			// The buffer is pinned so that a collection during the call cannot move it.
 			GCHandle pin = GCHandle.Alloc(res, GCHandleType.Pinned);
 			uint n = GetPrivateProfileString(sectionName, valueName, "",
-				Marshal.UnsafeAddrOfPinnedArrayElement(res, 0 /* element index, which is 0 here */),
+				Marshal.UnsafeAddrOfPinnedArrayElement(res, 0),
 				255, infFile);
 			pin.Free();
 			// n is the number of characters copied, not counting the terminator, so trimming to n
