@@ -55,34 +55,34 @@ namespace OrfoSetup2
 
 		public  void InitName()
 		{
-			string str = ExtractIniData();
-			this.OrfoForm.Text = this.OrfoForm.Text.Replace("%ORFO_NAME%", str);
-			this.OrfoForm.labelOrfoName.Text = this.OrfoForm.labelOrfoName.Text.Replace("%ORFO_NAME%", str);
+			string name = ExtractIniData();
+			this.OrfoForm.Text = this.OrfoForm.Text.Replace("%ORFO_NAME%", name);
+			this.OrfoForm.labelOrfoName.Text = this.OrfoForm.labelOrfoName.Text.Replace("%ORFO_NAME%", name);
 		}
 
 		public static string ExtractIniData()
 		{
-			string inputStr = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + @"\setup32.inf";
+			string infPath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + @"\setup32.inf";
 			// The file is read as code page 1251 so Cyrillic names decode correctly.
-			TextReader reader = new StreamReader(inputStr, Encoding.GetEncoding(1251));
-			string str2 = reader.ReadToEnd();
-			string str3 = "ORFO 2016";
+			TextReader reader = new StreamReader(infPath, Encoding.GetEncoding(1251));
+			string text = reader.ReadToEnd();
+			string name = "ORFO 2016";
 			string language = "1033";
 			reader.Close();
-			int nameIndex = str2.IndexOf("[APP_NAME]");
+			int nameIndex = text.IndexOf("[APP_NAME]");
 			if (nameIndex >= 0)
 			{
 				// Skipping 5 characters passes over "NAME="; the value runs to the end of that
 				// line.
-				str3 = str2.Substring(str2.IndexOf("NAME=", nameIndex) + 5);
-				str3 = str3.Split('\n')[0].Trim();
+				name = text.Substring(text.IndexOf("NAME=", nameIndex) + 5);
+				name = name.Split('\n')[0].Trim();
 			}
-			int languageIndex = str2.IndexOf("[INTERFACE LANGUAGE]");
+			int languageIndex = text.IndexOf("[INTERFACE LANGUAGE]");
 			if (languageIndex >= 0)
 			{
 				// Skipping 20 characters passes over "[INTERFACE LANGUAGE]"; the code is the text
 				// before the next '='.
-				language = str2.Substring(languageIndex + 20).TrimStart();
+				language = text.Substring(languageIndex + 20).TrimStart();
 				language = language.Substring(0, language.IndexOf("=")).Trim();
 				// Only 1049 and 1031 change the column; any other code keeps index 0.
 				wLangInterface = Convert.ToInt16(language);
@@ -95,20 +95,20 @@ namespace OrfoSetup2
 					wLanguageIndex = 2;
 				}
 			}
-			return str3;
+			return name;
 		}
 
 		public  void InitKeyBox()
 		{
 			string str = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\User\Orfo", "SN", "").ToString();
 			this.OrfoForm.keyTextBox.Text = str;
-			object obj1 = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\User\Orfo", "AutoUpdate", "");
+			object autoUpdate = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\User\Orfo", "AutoUpdate", "");
 			object typeValue = Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\User\Orfo", "Type", "");
 			// Only a DWORD value sets the checkbox; a missing value returns the string default and
 			// leaves the checkbox as it is.
-			if (obj1.GetType() == typeof(int))
+			if (autoUpdate.GetType() == typeof(int))
 			{
-				this.OrfoForm.checkBoxAutoUpdate.Checked = obj1.Equals(1);
+				this.OrfoForm.checkBoxAutoUpdate.Checked = autoUpdate.Equals(1);
 			}
 			// Zero means the key is rejected outright, so no further key info is requested.
 			if (IsUserKeyValid(str) == 0)
@@ -149,37 +149,37 @@ namespace OrfoSetup2
 
 		public  void InitVersionAndLastUpdate()
 		{
-			string inputStr;
-			int num;
+			string versionPath;
+			int storedType;
 			try
 			{
 				ProductType type;
-				inputStr = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + @"\version.txt";
-				TextReader reader = File.OpenText(inputStr);
-				string str2 = reader.ReadToEnd();
+				versionPath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + @"\version.txt";
+				TextReader reader = File.OpenText(versionPath);
+				string version = reader.ReadToEnd();
 				reader.Close();
-				this.OrfoForm.labelLastUpdate.Text = File.GetLastWriteTime(inputStr).ToString();
-				num = Convert.ToInt32(Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\User\Orfo", "Type", 1956748988));
+				this.OrfoForm.labelLastUpdate.Text = File.GetLastWriteTime(versionPath).ToString();
+				storedType = Convert.ToInt32(Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\User\Orfo", "Type", 1956748988));
 				// A DWORD above int.MaxValue comes back as a negative int, so adding 2^32 restores
 				// the unsigned value; for example -2086552030 + 4294967296 = 2208415266, which is
 				// Max.
-				type = (ProductType)(uint)((num >= 0) ? num : (4294967296L + num));
+				type = (ProductType)(uint)((storedType >= 0) ? storedType : (4294967296L + storedType));
 				switch (type)
 				{
 					case ProductType.Plus:
-						str2 = str2 + ((wLangInterface == 1049) ? ", Профессиональная Плюс" : ", Professional Plus");
+						version = version + ((wLangInterface == 1049) ? ", Профессиональная Плюс" : ", Professional Plus");
 						break;
 
 					case ProductType.Max:
-						str2 = str2 + ((wLangInterface == 1049) ? ", Максимальная" : ", Ultimate");
+						version = version + ((wLangInterface == 1049) ? ", Максимальная" : ", Ultimate");
 						break;
 
 					default:
-						str2 = str2 + ((wLangInterface == 1049) ? ", Профессиональная" : ", Professional");
+						version = version + ((wLangInterface == 1049) ? ", Профессиональная" : ", Professional");
 						break;
 				}
 				// IntPtr.Size is 4 only in a 32-bit process.
-				this.OrfoForm.labelVersion.Text = str2 + " (" + ((IntPtr.Size == 4) ? "x86" : "x64") + ")";
+				this.OrfoForm.labelVersion.Text = version + " (" + ((IntPtr.Size == 4) ? "x86" : "x64") + ")";
 			}
 			catch (Exception exception)
 			{
