@@ -69,9 +69,6 @@ namespace OrfoSetup2
         {
             // вытягиваем информацию из реестра
             bool bParseFailure = false;
-            // This path has no trailing backslash, unlike the directory paths built in the other
-            // methods.
-            string sPath = Application.ExecutablePath.Substring(0, (Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)));
             imgListAppIcons = imgList;
             RegistryKey keyAppDir = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Renrilix\Orfo\" + OrfoSetupForm.ORFO_VER + @"\Products");
             OrfoSetupForm.trace("Orfo ver: " + OrfoSetupForm.ORFO_VER);
@@ -89,12 +86,12 @@ namespace OrfoSetup2
                 foreach (string sSubFolder in sSubFolders)
                 {
                     RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Renrilix\Orfo\" + OrfoSetupForm.ORFO_VER + @"\Products\" + sFolder + @"\" + sSubFolder);
-                    object val1 = key.GetValue("Name");
-                    object val2 = key.GetValue("Path");
-                    if ((val1 != null) && (val2 != null))
+                    object appName = key.GetValue("Name");
+                    object appPath = key.GetValue("Path");
+                    if ((appName != null) && (appPath != null))
                     {
                         // ищем иконку и добавляем в имейдж-лист, создаём орфо-приложение и добавляем в список
-                        ProcessTool(val1.ToString(), val2.ToString(), sFolder, sSubFolder);
+                        ProcessTool(appName.ToString(), appPath.ToString(), sFolder, sSubFolder);
                     }
                     else
                     {
@@ -132,13 +129,13 @@ namespace OrfoSetup2
                {
                    // The first subkey name under MSSPELLCHECKINGHOST is used as the version. With
                    // no subkeys, indexing throws and the entry is simply not added.
-                   string msSpellingCheckIn = msSpellingCheckInKey.GetSubKeyNames()[0];
+                   string msSpellingCheckVersion = msSpellingCheckInKey.GetSubKeyNames()[0];
 
-                   if (msSpellingCheckIn.Length > 0)
+                   if (msSpellingCheckVersion.Length > 0)
                    {
                        // The icon is appended before the entry so that Count - 1 is its index.
                        imgListAppIcons.Images.Add(win8Img);
-                       AddApplicationToList("Windows Spell Checker", "MSSPELLCHECKINGHOST", msSpellingCheckIn, imgListAppIcons.Images.Count - 1, false);
+                       AddApplicationToList("Windows Spell Checker", "MSSPELLCHECKINGHOST", msSpellingCheckVersion, imgListAppIcons.Images.Count - 1, false);
                    }
                }
             }
@@ -156,33 +153,33 @@ namespace OrfoSetup2
             form.treeApplications.Nodes.Clear();
             // Node keys use "exe+version" so GetApplication and GetApplicationNumber can split
             // them back.
-            foreach (SingleApplication params_single in OrfoApplications)
+            foreach (SingleApplication app in OrfoApplications)
             {
-                TreeNode node = form.treeApplications.Nodes.Add(params_single.appExeName + "+" + params_single.appVersion,
-                    params_single.appUserName,
-                    params_single.iconNumber, params_single.iconNumber);
-                if (params_single.Spelling != null)
+                TreeNode node = form.treeApplications.Nodes.Add(app.appExeName + "+" + app.appVersion,
+                    app.appUserName,
+                    app.iconNumber, app.iconNumber);
+                if (app.Spelling != null)
                 {
                     // Tree image 0 marks an attached tool and image 2 a detached one. Orfo's own
                     // editor always gets image 1, whatever the attachment. The spelling state
                     // shown is the one for the application's shared spelling language.
-                    int intIndex = params_single.GetSpellingOptionForLanguage(params_single.lidSpelling).uAttached > 0 ? 0 : 2;
-                    node.Nodes.Add("spelling", nodeNames[0, GUInit.wLanguageIndex], params_single.isOrfo ? 1 : intIndex, params_single.isOrfo ? 1 : intIndex);
+                    int intIndex = app.GetSpellingOptionForLanguage(app.lidSpelling).uAttached > 0 ? 0 : 2;
+                    node.Nodes.Add("spelling", nodeNames[0, GUInit.wLanguageIndex], app.isOrfo ? 1 : intIndex, app.isOrfo ? 1 : intIndex);
                 }
-                if (params_single.Grammar != null)
+                if (app.Grammar != null)
                 {
-                    int intIndex = params_single.Grammar[0].uAttached > 0 ? 0 : 2;
-                    node.Nodes.Add("grammar", nodeNames[1, GUInit.wLanguageIndex], params_single.isOrfo ? 1 : intIndex, params_single.isOrfo ? 1 : intIndex);
+                    int intIndex = app.Grammar[0].uAttached > 0 ? 0 : 2;
+                    node.Nodes.Add("grammar", nodeNames[1, GUInit.wLanguageIndex], app.isOrfo ? 1 : intIndex, app.isOrfo ? 1 : intIndex);
                 }
-                if (params_single.Hyphenator != null)
+                if (app.Hyphenator != null)
                 {
-                    int intIndex = params_single.GetHyphenationOptionForLanguage(params_single.lidHyphenation).uAttached > 0 ? 0 : 2;
-                    node.Nodes.Add("hyphenation", nodeNames[2, GUInit.wLanguageIndex], params_single.isOrfo ? 1 : intIndex, params_single.isOrfo ? 1 : intIndex);
+                    int intIndex = app.GetHyphenationOptionForLanguage(app.lidHyphenation).uAttached > 0 ? 0 : 2;
+                    node.Nodes.Add("hyphenation", nodeNames[2, GUInit.wLanguageIndex], app.isOrfo ? 1 : intIndex, app.isOrfo ? 1 : intIndex);
                 }
-                if (params_single.Thesaurus != null)
+                if (app.Thesaurus != null)
                 {
-                    int intIndex = params_single.Thesaurus[0].uAttached > 0 ? 0 : 2;
-                    node.Nodes.Add("thesaurus", nodeNames[3, GUInit.wLanguageIndex], params_single.isOrfo ? 1 : intIndex, params_single.isOrfo ? 1 : intIndex);
+                    int intIndex = app.Thesaurus[0].uAttached > 0 ? 0 : 2;
+                    node.Nodes.Add("thesaurus", nodeNames[3, GUInit.wLanguageIndex], app.isOrfo ? 1 : intIndex, app.isOrfo ? 1 : intIndex);
                 }
             }
         }
@@ -190,19 +187,19 @@ namespace OrfoSetup2
         public void SaveAllToRegistry(bool bToolBarattached, int intelYoPercent)
         {
             string keyPath = @"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\Orfo\" + OrfoSetupForm.ORFO_VER + @"\Products\";
-            foreach (SingleApplication params_single in OrfoApplications)
+            foreach (SingleApplication app in OrfoApplications)
             {
-                string keyPathCurrent = keyPath + params_single.appExeName + @"\" + params_single.appVersion;
-                SaveSpellingOptions(params_single, keyPathCurrent);
-                SaveHyphenationOptions(params_single, keyPathCurrent);
-                SaveGrammarAndThesaurusOptions(params_single, keyPathCurrent);
+                string keyPathCurrent = keyPath + app.appExeName + @"\" + app.appVersion;
+                SaveSpellingOptions(app, keyPathCurrent);
+                SaveHyphenationOptions(app, keyPathCurrent);
+                SaveGrammarAndThesaurusOptions(app, keyPathCurrent);
                 // These values do not depend on the application, so each pass of the loop writes
                 // the same global keys.
-                SaveMSWordToolBaroptions(bToolBarattached, intelYoPercent);
+                SaveMSWordToolBarOptions(bToolBarattached, intelYoPercent);
             }
         }
 
-        void SaveMSWordToolBaroptions(bool bToolBarattached, int intelYoPercent)
+        void SaveMSWordToolBarOptions(bool bToolBarattached, int intelYoPercent)
         {
             Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\Orfo Wll\Annotation", "Attached", Convert.ToUInt32(bToolBarattached), RegistryValueKind.DWord);
             Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\Orfo Wll\Find", "Attached", Convert.ToUInt32(bToolBarattached), RegistryValueKind.DWord);
@@ -220,16 +217,16 @@ namespace OrfoSetup2
         {
             if (app.Grammar != null)
             {
-                foreach (GrammarOption grmmOption in app.Grammar)
+                foreach (GrammarOption grammarOption in app.Grammar)
                 {
-                    grmmOption.SaveOptions(keyPathCurrent);
+                    grammarOption.SaveOptions(keyPathCurrent);
                 }
             }
             if (app.Thesaurus != null)
             {
-                foreach (ThesaurusOption sourOption in app.Thesaurus)
+                foreach (ThesaurusOption thesaurusOption in app.Thesaurus)
                 {
-                    sourOption.SaveOptions(keyPathCurrent);
+                    thesaurusOption.SaveOptions(keyPathCurrent);
                 }
             }
         }
@@ -356,7 +353,7 @@ namespace OrfoSetup2
 
         public bool IsToolBarAttached()
         {
-            // The toolbar state is read from the Paradigm key alone. SaveMSWordToolBaroptions
+            // The toolbar state is read from the Paradigm key alone. SaveMSWordToolBarOptions
             // writes the same flag to all nine keys, so any one of them would show it.
             return (Convert.ToInt32(Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Renrilix\Orfo Wll\Paradigm", "Attached", 0)) != 0);
         }
@@ -380,17 +377,16 @@ namespace OrfoSetup2
 
         public SingleApplication GetApplication(string appCode)
         {
-            SingleApplication sa;
-            sa = new SingleApplication();
+            SingleApplication sa = new SingleApplication();
             // appCode has the form "exe+version", the same key DisplayApplications gives each tree
             // node. A code without '+' makes Substring throw.
             string name = appCode.Substring(0, appCode.IndexOf('+'));
             string ver = appCode.Substring(appCode.IndexOf('+') + 1);
-            foreach (SingleApplication params_sa in OrfoApplications)
+            foreach (SingleApplication app in OrfoApplications)
             {
-                if ((params_sa.appExeName == name) && (params_sa.appVersion == ver))
+                if ((app.appExeName == name) && (app.appVersion == ver))
                 {
-                    sa = params_sa;
+                    sa = app;
                     break;
                 }
             }
