@@ -82,7 +82,7 @@ namespace OrfoSetup2
 			foreach (DictionaryPack langDic in dicRenrilix)
 			{
 				foreach (SingleApplication application in appData.OrfoApplications)
-					application.SetSupplimentDictionariesForLanguage(langDic.wLanguage, langDic.GetActiveDictionaries());
+					application.SetSupplementDictionariesForLanguage(langDic.wLanguage, langDic.GetActiveDictionaries());
 			}
 		}
 

@@ -145,7 +145,7 @@ namespace OrfoSetup2
             }
         }
 
-        public void SetSupplimentDictionariesForLanguage(short wLangID, string dictionaries)
+        public void SetSupplementDictionariesForLanguage(short wLangID, string dictionaries)
         {
             for (int n = 0; n < Spelling.Length; n++)
             {
@@ -278,8 +278,7 @@ namespace OrfoSetup2
 
         private bool IsToolDetachable(string tool)
         {
-            string keyPath;
-            keyPath = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Renrilix\\Orfo\\" +
+            string keyPath = "HKEY_LOCAL_MACHINE\\SOFTWARE\\Renrilix\\Orfo\\" +
                         OrfoSetupForm.ORFO_VER + "\\Products\\" + this.appExeName + "\\" +
                         this.appVersion + "\\" + tool;
 
