@@ -483,7 +483,7 @@ namespace OrfoSetup2
                 application.Spelling[i].uOrigLID = Convert.ToUInt32(Registry.GetValue(@"HKEY_LOCAL_MACHINE\" + keyPath + @"\" + keySubStrings[i], "Original LID", (UInt32)0));
                 // When the value is absent, the default 0 becomes the string "0".
                 application.Spelling[i].SupplementDictionaries = Registry.GetValue(@"HKEY_LOCAL_MACHINE\" + keyPath + @"\" + keySubStrings[i], "Supplement dictionaries", 0).ToString();
-                if (application.Spelling[i].wLanguage == 1049)
+                if (application.Spelling[i].wLanguage == (short)GUInit.Languages.langRussian)
                 {
                     // The default -1 separates three cases. With the value absent, both flags are
                     // false. With 0, the option is needed but off. With any positive value, it is

@@ -19,7 +19,7 @@ namespace OrfoSetup2
 			1279613024u, 1474862681u, 2208415266u, 4111015769u, 2784696722u, 678125431u
 		};
 
-		public static short wLangInterface = 1033;
+		public static short wLangInterface = (short)Languages.langEnglish;
 
 		public static short wLanguageIndex = 0;
 
@@ -86,11 +86,11 @@ namespace OrfoSetup2
 				language = language.Substring(0, language.IndexOf("=")).Trim();
 				// Only 1049 and 1031 change the column; any other code keeps index 0.
 				wLangInterface = Convert.ToInt16(language);
-				if (wLangInterface == 1049)
+				if (wLangInterface == (short)Languages.langRussian)
 				{
 					wLanguageIndex = 1;
 				}
-				if (wLangInterface == 1031)
+				if (wLangInterface == (short)Languages.langGerman)
 				{
 					wLanguageIndex = 2;
 				}
@@ -167,15 +167,15 @@ namespace OrfoSetup2
 				switch (type)
 				{
 					case ProductType.Plus:
-						version = version + ((wLangInterface == 1049) ? ", Профессиональная Плюс" : ", Professional Plus");
+						version = version + ((wLangInterface == (short)Languages.langRussian) ? ", Профессиональная Плюс" : ", Professional Plus");
 						break;
 
 					case ProductType.Max:
-						version = version + ((wLangInterface == 1049) ? ", Максимальная" : ", Ultimate");
+						version = version + ((wLangInterface == (short)Languages.langRussian) ? ", Максимальная" : ", Ultimate");
 						break;
 
 					default:
-						version = version + ((wLangInterface == 1049) ? ", Профессиональная" : ", Professional");
+						version = version + ((wLangInterface == (short)Languages.langRussian) ? ", Профессиональная" : ", Professional");
 						break;
 				}
 				// IntPtr.Size is 4 only in a 32-bit process.

@@ -47,10 +47,10 @@ namespace OrfoSetup2
             // to en-US.
             switch (GUInit.wLangInterface)
             {
-                case 1031:
+                case (short)GUInit.Languages.langGerman:
                     Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo("de-DE");
                     break;
-                case 1049:
+                case (short)GUInit.Languages.langRussian:
                     Thread.CurrentThread.CurrentUICulture = CultureInfo.GetCultureInfo("ru-RU");
                     break;
                 default:

@@ -31,9 +31,8 @@ namespace OrfoSetup2
             {
                 Registry.SetValue(keyPathCurrent, "Options", this.uOptions, RegistryValueKind.DWord);
             }
-            // StrictYo is only written for language 1049, the same value as the 0x0419 checked in
-            // GetAttachedImageForTool. The bool is stored as a DWORD of 0 or 1.
-            if ((this.bStrictYoNeeded) && (this.wLanguage == 1049))
+            // StrictYo is only written for Russian. The bool is stored as a DWORD of 0 or 1.
+            if ((this.bStrictYoNeeded) && (this.wLanguage == (short)GUInit.Languages.langRussian))
             {
                     Registry.SetValue(keyPathCurrent, "StrictYo", Convert.ToUInt32(this.bStrictYo), RegistryValueKind.DWord);
            }
@@ -233,9 +232,8 @@ namespace OrfoSetup2
                 }
                 break;
             case "grammar":
-                // Grammar and thesaurus read only the first array entry, and only for language
-                // 0x0419.
-                if (lang == 0x0419 && Grammar != null) {
+                // Grammar and thesaurus read only the first array entry, and only for Russian.
+                if (lang == (short)GUInit.Languages.langRussian && Grammar != null) {
                     if (this.isOrfo)
                         break;
                     imgAttached = Grammar[0].uAttached > 0 ? 0 : 2;
@@ -260,7 +258,7 @@ namespace OrfoSetup2
                 }
                 break;
             case "thesaurus":
-                if (lang == 0x0419 && Thesaurus != null) {
+                if (lang == (short)GUInit.Languages.langRussian && Thesaurus != null) {
                     if (this.isOrfo)
                         break;
                     imgAttached = Thesaurus[0].uAttached > 0 ? 0 : 2;
