@@ -84,18 +84,18 @@ namespace OrfoSetup2
                 checkBoxToolBarMS.Checked = checkBoxToolBarMS.Enabled && appPage.IsToolBarAttached();
                 CenterToScreen();
 
-                int ipc = Convert.ToInt32(Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Renrilix\\Orfo Wll\\IntelYo", "Percent", 100));
-                if (ipc == 0)
-                    ipc = 100;
+                int percent = Convert.ToInt32(Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Renrilix\\Orfo Wll\\IntelYo", "Percent", 100));
+                if (percent == 0)
+                    percent = 100;
                 // Zero is treated as unset and becomes 100. The value is then clamped because
                 // assigning outside Minimum..Maximum throws. For example, a stored 30 becomes the
                 // designer minimum of 50.
-                if (ipc < intelYoPercent.Minimum)
-                    ipc = (int)intelYoPercent.Minimum;
-                if (ipc > intelYoPercent.Maximum)
-                    ipc = (int)intelYoPercent.Maximum;
+                if (percent < intelYoPercent.Minimum)
+                    percent = (int)intelYoPercent.Minimum;
+                if (percent > intelYoPercent.Maximum)
+                    percent = (int)intelYoPercent.Maximum;
 
-                intelYoPercent.Value = ipc;
+                intelYoPercent.Value = percent;
             }
             catch (Exception ex)
             {
@@ -652,8 +652,8 @@ namespace OrfoSetup2
 
         private void buttonUserDictionaries_Click(object sender, EventArgs e)
         {
-            string fpath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + "\\userlib.dll";
-            IntPtr NModuleHandle = DictionariesData.LoadLibrary(fpath);
+            string userlibPath = Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + "\\userlib.dll";
+            IntPtr moduleHandle = DictionariesData.LoadLibrary(userlibPath);
 
             short lang = 0;
 
@@ -667,9 +667,9 @@ namespace OrfoSetup2
                     lang = Convert.ToInt16(treeViewDictionaries.SelectedNode.Parent.Name);
             }
 
-            DictionariesData.UserDict(NModuleHandle, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, lang, 0x0419, IntPtr.Zero);
+            DictionariesData.UserDict(moduleHandle, IntPtr.Zero, IntPtr.Zero, IntPtr.Zero, lang, 0x0419, IntPtr.Zero);
 
-            DictionariesData.FreeLibrary(NModuleHandle);
+            DictionariesData.FreeLibrary(moduleHandle);
         }
 
         private void treeViewDictionaries_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
