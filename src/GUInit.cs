@@ -163,7 +163,7 @@ namespace OrfoSetup2
 				// A DWORD above int.MaxValue comes back as a negative int, so adding 2^32 restores
 				// the unsigned value; for example -2086552030 + 4294967296 = 2208415266, which is
 				// Max.
-				type = (ProductType)(uint)((storedType >= 0) ? storedType : (4294967296L + storedType));
+				type = (ProductType)((storedType >= 0) ? storedType : (4294967296L + storedType));
 				switch (type)
 				{
 					case ProductType.Plus:
